@@ -28,6 +28,8 @@ public class AdmobScript : MonoBehaviour {
       
         // Get singleton reward based video ad reference.
         rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdLoaded += HandleOnAdRwLoaded;
+        rewardBasedVideo.OnAdFailedToLoad += HandleOnfailRwLoaded;
         RequestBanner();
        RequestRewardBasedVideo();
         RequestInterstitial();
@@ -59,11 +61,6 @@ public class AdmobScript : MonoBehaviour {
         AdRequest request = new AdRequest.Builder().Build();
         // Load the rewarded video ad with the request.
         rewardBasedVideo.LoadAd(request, adUnitId);
-
-        // Handlers are added again on every retry, so after failures one load can fire Show
-        // several times.
-        rewardBasedVideo.OnAdLoaded += HandleOnAdRwLoaded;
-        rewardBasedVideo.OnAdFailedToLoad += HandleOnfailRwLoaded;
     }
 
 

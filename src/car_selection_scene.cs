@@ -53,20 +53,20 @@ public class car_selection_scene : MonoBehaviour {
     void init()
     {
         car_number = l_d.car_selected;
-        // Hides the saved car before the index is clamped, so an index out of range throws here.
-        cars.transform.GetChild(car_number).gameObject.SetActive(false);
-        start_race.SetActive(false);
-        buy_car_.SetActive(false);
-        select_car.SetActive(false);
         // Clamps a saved index past the last child back to car 0.
         if (car_number > cars.transform.childCount - 1)
         {
             car_number = 0;
 
         }
+        cars.transform.GetChild(car_number).gameObject.SetActive(false);
+        start_race.SetActive(false);
+        buy_car_.SetActive(false);
+        select_car.SetActive(false);
         if (l_d.cars_unlocked[car_number] )
         {
-            // Right after load car_number equals car_selected, so this always shows start_race.
+            // Right after load car_number equals car_selected unless it was clamped, so this shows
+            // start_race.
             if (l_d.car_selected != car_number)
             {
                 select_car.SetActive(true);

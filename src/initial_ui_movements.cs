@@ -54,9 +54,8 @@ public class initial_ui_movements : MonoBehaviour {
         }
         else if (ind== 2)
         {
-            // Index 2 jumps to initial_pos, not intermediate_pos_1.
-            GetComponent<RectTransform>().position = initial_pos;
-            pos = initial_pos;
+            GetComponent<RectTransform>().position = intermediate_pos_1;
+            pos = intermediate_pos_1;
         }
     }
 

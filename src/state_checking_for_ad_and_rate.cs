@@ -47,5 +47,15 @@ public class state_checking_for_ad_and_rate : MonoBehaviour {
     }
     void check_ad()
     {
+        if (l_d.played_without_ad >= static_class.turns_after_ad - 1)
+        {
+            ads.SetActive(true);
+            l_d.played_without_ad = 0;
+        }
+        else
+        {
+            l_d.played_without_ad += 1;
+        }
+        static_class.save_game(l_d);
     }
 }

@@ -7,6 +7,10 @@ public class static_class : MonoBehaviour {
     /// Number of counted plays before the rate prompt appears.
     /// </summary>
     public static int turns_after_rate = 4;
+    /// <summary>
+    /// Number of counted plays before the ads are shown.
+    /// </summary>
+    public static int turns_after_ad = 4;
     public static int times_played;
 
     /// <summary>
