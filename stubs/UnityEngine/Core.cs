@@ -115,8 +115,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
     }
 
     public class Behaviour : Component
@@ -139,8 +137,8 @@ namespace UnityEngine
     /// </summary>
     public class Transform : Component
     {
-        public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Vector3 localPosition;
+        internal Quaternion localRotation = Quaternion.identity;
         internal Transform parent_;
         internal List<Transform> children = new List<Transform>();
 
