@@ -12,7 +12,8 @@ public static class Host
     {
         Player.reset();
         Application.persistentDataPath = persistent_data_path;
-        Application.productName = "car_game";
+        Application.identifier = "com.example.car_game";
+        System.IO.Directory.CreateDirectory(persistent_data_path);
         prefabs();
         Player.scenes[0] = menu;
         Player.scenes[1] = car_selection;

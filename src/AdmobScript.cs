@@ -68,7 +68,11 @@ public class AdmobScript : MonoBehaviour {
     {
         fail_messages.text = string.Empty;
         string adUnitId = banner_id;
-        // A new BannerView is created on each retry; the earlier one is not destroyed.
+        // The banner of a failed request is destroyed before the retry creates a new one.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -99,6 +103,10 @@ public class AdmobScript : MonoBehaviour {
 
         string adUnitId = interstitial_id;
 
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);

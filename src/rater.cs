@@ -62,8 +62,7 @@ public class rater : MonoBehaviour {
     }
     public void open_play_store()
     {
-        // The store id is built from the product name, so the two must match.
-        Application.OpenURL("market://details?id=" + Application.productName);
+        Application.OpenURL("market://details?id=" + Application.identifier);
 
     }
 }

@@ -30,6 +30,8 @@ public class scene_manager : MonoBehaviour {
 
         // The scene camera is destroyed so the one from the Cam prefab becomes Camera.main.
         Destroy(Camera.main.transform.gameObject);
+        // Destroy waits for the end of the frame; hidden now, the old camera is no longer Camera.main.
+        Camera.main.transform.gameObject.SetActive(false);
 
         l_d = static_class.load_game();
        
@@ -61,7 +63,6 @@ public class scene_manager : MonoBehaviour {
     }
     void ins_cam()
     {
-        // Camera.main may not return the new camera in this same frame.
         GameObject cam = Instantiate(Resources.Load("Cam")) as GameObject;
 
         GameObject skyb = Instantiate(Resources.Load("sky_b")) as GameObject;

@@ -47,12 +47,11 @@ public class static_class : MonoBehaviour {
 
         save_game l_d = new save_game();
 
-        // No path separator is added, so the file sits beside the data folder, not inside it.
-        l_d = Serializer.Load<save_game>(Application.persistentDataPath + "tg.tg");
+        l_d = Serializer.Load<save_game>(Application.persistentDataPath + "/tg.tg");
         return l_d;
     }
     public static void save_game(save_game l_d)
     {
-        Serializer.Save<save_game>(Application.persistentDataPath + "tg.tg", l_d);
+        Serializer.Save<save_game>(Application.persistentDataPath + "/tg.tg", l_d);
     }
 }

@@ -15,7 +15,7 @@ public abstract class game_test
 {
     protected string output = "";
 
-    protected static string save_file => Application.persistentDataPath + "tg.tg";
+    protected static string save_file => Path.Combine(Application.persistentDataPath, "tg.tg");
 
     protected static save_game saved => static_class.load_game();
 
@@ -26,7 +26,7 @@ public abstract class game_test
     /// </summary>
     protected void start(Action<save_game> edit = null)
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName + "/";
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         Application.network = NetworkReachability.ReachableViaLocalAreaNetwork;
         if (edit != null)
         {

@@ -42,7 +42,7 @@ public class rate_and_ad_tests : game_test
         Assert.True(on("no_net") && !on("r_u_sure"));
         run("click ok", "net on", "click rate");
         Assert.True(on("r_u_sure"));
-        Assert.Contains("open url: market://details?id=car_game", run("click yes"));
+        Assert.Contains("open url: market://details?id=com.example.car_game", run("click yes"));
         Assert.True(saved.rated);
         Assert.False(on("rate_us"));
     }

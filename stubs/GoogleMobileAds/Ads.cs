@@ -75,6 +75,11 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
+        public void Destroy()
+        {
+            Console.WriteLine("ad destroyed: " + kind);
+        }
+
         public void Show()
         {
             Console.WriteLine("ad shown: " + kind);

@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath = "";
-        public static string productName = "";
+        public static string identifier = "";
         public static bool quit_called;
 
         /// <summary>

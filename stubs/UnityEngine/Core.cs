@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public static void Destroy(Object o)
         {
-            Player.destroy((GameObject)o);
+            Player.later(() => Player.destroy((GameObject)o));
         }
     }
 

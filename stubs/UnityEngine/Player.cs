@@ -1,6 +1,7 @@
 // Stand-in for Unity's player loop, scenes and resources, not the engine. The host registers what
 // each build index holds and the prefabs, opens a scene and steps frames: each frame finishes a
-// pending scene load and the SDK's pending work, then runs Start, FixedUpdate, Update and coroutines.
+// pending scene load and the pending work (the SDK's, and the last frame's Destroy calls), then runs
+// Start, FixedUpdate, Update and coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
