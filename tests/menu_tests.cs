@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 5: first launch and save, main menu, browse cars, buy a car, select and go.
+/// First launch and save, main menu, browse cars, buy a car, select and go.
 /// </summary>
 public class menu_tests : game_test
 {

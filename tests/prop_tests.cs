@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13: the scene props.
+/// The scene props.
 /// </summary>
 public class prop_tests : game_test
 {

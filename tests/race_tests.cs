@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 to 10: race start, checkpoints and win, fall and game over, race menu, sound off/on.
+/// Race start, checkpoints and win, fall and game over, race menu, sound off/on.
 /// </summary>
 public class race_tests : game_test
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 and 12: the rate prompt and the ads.
+/// The rate prompt and the ads.
 /// </summary>
 public class rate_and_ad_tests : game_test
 {
