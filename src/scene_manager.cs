@@ -63,7 +63,7 @@ public class scene_manager : MonoBehaviour {
     }
     void ins_cam()
     {
-        GameObject cam = Instantiate(Resources.Load("Cam")) as GameObject;
+        Instantiate(Resources.Load("Cam"));
 
         GameObject skyb = Instantiate(Resources.Load("sky_b")) as GameObject;
         Camera.main.transform.gameObject.AddComponent<Skybox>();

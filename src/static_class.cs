@@ -45,10 +45,7 @@ public class static_class : MonoBehaviour {
     public static save_game load_game()
     {
 
-        save_game l_d = new save_game();
-
-        l_d = Serializer.Load<save_game>(Application.persistentDataPath + "/tg.tg");
-        return l_d;
+        return Serializer.Load<save_game>(Application.persistentDataPath + "/tg.tg");
     }
     public static void save_game(save_game l_d)
     {
