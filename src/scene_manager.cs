@@ -91,13 +91,13 @@ public class scene_manager : MonoBehaviour {
        
 
         GameObject cars = Instantiate(Resources.Load("Cars")) as GameObject;
-        GameObject prefab_back_button = Instantiate(Resources.Load("rater")) as GameObject;
+        GameObject rate_prompt = Instantiate(Resources.Load("rater")) as GameObject;
 
         sound_ = Instantiate(Resources.Load("sound")) as GameObject;
      
 
-        prefab_back_button.transform.SetParent(GameObject.Find("Canvas").transform);
-        prefab_back_button.GetComponent<RectTransform>().position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+        rate_prompt.transform.SetParent(GameObject.Find("Canvas").transform);
+        rate_prompt.GetComponent<RectTransform>().position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
        
 
